@@ -138,7 +138,7 @@ public class LevelComplete : MonoBehaviour
     }
     public void ShowSharePopup()
     {
-        print("show share popup");
+        sharepopup.SetActive(true);
     }
     public void ShowRatePoup()
     {
