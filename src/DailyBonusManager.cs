@@ -16,11 +16,12 @@ public class DailyBonusManager : MonoBehaviour
     {
         obj = this;
         string last = PlayerPrefs.GetString("DailyBonusDate", "");
-        string today = System.DateTime.Today.ToString("yyyy-MM-dd");
+        System.DateTime now = System.DateTime.Today;
+        string today = now.ToString("yyyy-MM-dd");
         if (last == today)
             return;
         // A bonus given yesterday goes on with the streak; after a missed day it starts again at day 1.
-        bool yesterday = last == System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+        bool yesterday = last == now.AddDays(-1).ToString("yyyy-MM-dd");
         day = yesterday ? PlayerPrefs.GetInt("DailyBonusDay", 0) + 1 : 1;
         PlayerPrefs.SetString("DailyBonusDate", today);
         PlayerPrefs.SetInt("DailyBonusDay", day);
