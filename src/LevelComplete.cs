@@ -165,7 +165,7 @@ public class LevelComplete : MonoBehaviour
 		LCPage.SetActive(true);
 	    RVehicleStarter.obj.mobilecontrols.SetActive(false);
 		// Only schedules the level-complete ad status when an AdsManager instance exists.
-		if((bool)AdsManager.Instance)
+		if(AdsManager.Instance)
 		{	
             AdsManager.Instance.SetStatusWithDelay(ReachedPage.LevelComplete, AdsManager.Instance.levelCompleteAdDelay, 0);
 		}
@@ -239,7 +239,7 @@ public class LevelComplete : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         // The format "{0:00}" pads to two digits, so 5 shows as "05"; a fractional bonus is
         // rounded.
-        bonuscash.text = string.Format("{0:00}", (_damagebonus));
+        bonuscash.text = string.Format("{0:00}", _damagebonus);
         yield return new WaitForSeconds(0.5f);
         totalcash.text = GameManager.GetAvailableCash().ToString();
 

@@ -97,8 +97,7 @@ public class Menu : MonoBehaviour
         obj = this;
 
         // The menu ad status is only scheduled when an AdsManager exists, 3 s after start.
-        if ((bool)AdsManager.Instance)
-
+        if (AdsManager.Instance)
             AdsManager.Instance.SetStatusWithDelay(ReachedPage.Menu, 3f, 0);
     }
 
