@@ -149,7 +149,7 @@ public class LevelComplete : MonoBehaviour
 	{
 	    // Clears the double-reward flag, so the button turns interactable again on the next focus
 	    // change.
-	    _isplayeed = false;
+	    _doubleRewardPlayed = false;
 		rewardpage.SetActive(true);
 	}
     public void Watchvid_Reward()
@@ -203,7 +203,7 @@ public class LevelComplete : MonoBehaviour
     /// </summary>
     private void OnApplicationFocus()
     {
-        if (_isplayeed)
+        if (_doubleRewardPlayed)
         {
             doublereward.interactable = false;
         }
@@ -351,14 +351,14 @@ public class LevelComplete : MonoBehaviour
     {
         AdsManager.Instance.ShowMoreGames();
     }
-    private bool _isplayeed;
+    private bool _doubleRewardPlayed;
 
     public void Reward2X()
     {
 		AdsManager.Instance.ShowRewardedVideo(RewardType.DoubleReward);
         // Set as soon as the video is requested, whether or not it finishes, so the button stays
         // disabled afterwards.
-        _isplayeed = true;
+        _doubleRewardPlayed = true;
     }
 
     public void FreeCashClick()
