@@ -3,7 +3,7 @@ using Xunit;
 
 public class LevelCompleteTests : GameTest
 {
-    [Fact] // L1
+    [Fact]
     public void RaceStartsWithTheResultHiddenAndLoadingGoneAfterASecond()
     {
         OpenMenu();
@@ -16,7 +16,7 @@ public class LevelCompleteTests : GameTest
         Assert.False(screen.loading.activeInHierarchy);
     }
 
-    [Fact] // L2
+    [Fact]
     public void ClosingTheRewardPopupPaysCountsAndSchedulesTheAd()
     {
         LevelComplete screen = Race();
@@ -35,7 +35,7 @@ public class LevelCompleteTests : GameTest
         Assert.Contains("interstitial on LevelComplete", Log);
     }
 
-    [Fact] // L3
+    [Fact]
     public void RewardedVideosPayAndAUsedDoubleRewardStaysDisabled()
     {
         LevelComplete screen = Race();
@@ -47,7 +47,7 @@ public class LevelCompleteTests : GameTest
         Assert.Equal(1600 + AdsManager.Instance.freeCash, GameManager.GetAvailableCash());
     }
 
-    [Fact] // L4
+    [Fact]
     public void RetryAndNextWithNoMatchingLevelLoadARaceAtOnce()
     {
         LevelComplete screen = Race();
@@ -58,7 +58,7 @@ public class LevelCompleteTests : GameTest
         Assert.Contains(Scene, new[] { "URGame_Night", "URGame_Day" });
     }
 
-    [Fact] // L4, L5
+    [Fact]
     public void NextOnARateLevelAsksForARatingThenMovesOn()
     {
         LevelComplete screen = Race();
@@ -74,7 +74,7 @@ public class LevelCompleteTests : GameTest
         Assert.NotSame(screen, LevelComplete.obj);
     }
 
-    [Fact] // L4
+    [Fact]
     public void ARatedGameGoesStraightOnFromARateLevel()
     {
         LevelComplete screen = Race();
@@ -84,7 +84,7 @@ public class LevelCompleteTests : GameTest
         Assert.NotSame(screen, LevelComplete.obj);
     }
 
-    [Fact] // L4, L5
+    [Fact]
     public void NextOnAShareLevelShowsTheSharePopupWhoseCloseMovesOn()
     {
         LevelComplete screen = Race();
@@ -96,7 +96,7 @@ public class LevelCompleteTests : GameTest
         Assert.NotSame(screen, LevelComplete.obj);
     }
 
-    [Fact] // L6
+    [Fact]
     public void HomeFromPauseRestoresTimeAndLoadsTheMenu()
     {
         LevelComplete screen = Race();
@@ -108,7 +108,7 @@ public class LevelCompleteTests : GameTest
         Assert.Equal("MenuNew", Scene);
     }
 
-    [Fact] // L7
+    [Fact]
     public void ShopShowsPacksAndAnUnpaidPackGrantsNothing()
     {
         LevelComplete screen = Race();
@@ -122,7 +122,7 @@ public class LevelCompleteTests : GameTest
         Assert.False(screen.shoppage.activeInHierarchy);
     }
 
-    [Fact] // L7, with the store set to pay by this test
+    [Fact] // With the store set to pay by this test
     public void PaidPurchasesGrantCashUnlockAndNoAds()
     {
         Race();
@@ -133,7 +133,7 @@ public class LevelCompleteTests : GameTest
         Assert.DoesNotContain("interstitial", Log);
     }
 
-    [Fact] // L8
+    [Fact]
     public void PauseFreezesTimeAndRetryReloadsTheScene()
     {
         OpenMenu();
@@ -153,7 +153,7 @@ public class LevelCompleteTests : GameTest
         Assert.NotSame(screen, LevelComplete.obj);
     }
 
-    [Fact] // L9
+    [Fact]
     public void OtherGamesOpenTheirPagesAndClose()
     {
         LevelComplete screen = Race();

@@ -3,7 +3,7 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    [Fact] // M1, M2: the first opening of a day shows the bonus, a second opening the menu
+    [Fact] // The first opening of a day shows the bonus, a second opening the menu
     public void MenuOpensOnceTodaysBonusIsGivenAndSchedulesItsAd()
     {
         Host.Load("MenuNew");
@@ -19,7 +19,7 @@ public class MenuTests : GameTest
         Assert.Contains("interstitial on Menu", Log);
     }
 
-    [Fact] // M2
+    [Fact]
     public void ClaimingTheFirstBonusPaysDayOneAndShowsTheMenu()
     {
         Host.Load("MenuNew");
@@ -30,7 +30,7 @@ public class MenuTests : GameTest
         Assert.True(Menu.obj.mpage.activeInHierarchy);
     }
 
-    [Theory] // M2: yesterday's day 6 goes on to day 7; a missed day starts again at day 1
+    [Theory] // Yesterday's day 6 goes on to day 7; a missed day starts again at day 1
     [InlineData(-1, 6, 1000)]
     [InlineData(-2, 6, 100)]
     public void TheStreakDecidesTheBonus(int lastBonusDaysAgo, int lastBonusDay, int paid)
@@ -41,7 +41,7 @@ public class MenuTests : GameTest
         Assert.Equal(paid, GameManager.GetAvailableCash());
     }
 
-    [Fact] // M3
+    [Fact]
     public void SoundTogglesOnTheSettingsPageAndIsSaved()
     {
         OpenMenu();
@@ -57,7 +57,7 @@ public class MenuTests : GameTest
         Assert.Equal(1, AudioListener.volume);
     }
 
-    [Fact] // M4
+    [Fact]
     public void StoreShowsCachedPricesAndAnUnpaidPurchaseGrantsNothing()
     {
         OpenMenu();
@@ -71,7 +71,7 @@ public class MenuTests : GameTest
         Assert.Contains("Toast: Purchase failed", Log);
     }
 
-    [Fact] // M5, M6
+    [Fact]
     public void HelpOpensAndHomeClosesItAndTheThemes()
     {
         OpenMenu();
@@ -82,7 +82,7 @@ public class MenuTests : GameTest
         Assert.True(Menu.obj.mpage.activeInHierarchy);
     }
 
-    [Fact] // M7
+    [Fact]
     public void PlayAndThemeButtonsLoadTheirRaces()
     {
         OpenMenu();
@@ -96,7 +96,7 @@ public class MenuTests : GameTest
         Assert.Equal("URGame", Scene);
     }
 
-    [Fact] // M8, M9, M10
+    [Fact]
     public void MoreGamesShareAndKeyS()
     {
         OpenMenu();
